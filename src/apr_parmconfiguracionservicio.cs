@@ -159,7 +159,6 @@ using System.Data;
 			AV11SDTParmConfiguracionServicio = new GxObjectCollection( context, "SDTParmConfiguracionServicio.SDTParmConfiguracionServicioItem", "SureGx-Privado", "SdtSDTParmConfiguracionServicio_SDTParmConfiguracionServicioItem", "GeneXus.Programs");
 			AV13Websession = context.GetSession();
 			AV12SDTParmConfiguracionServicioItem = new SdtSDTParmConfiguracionServicio_SDTParmConfiguracionServicioItem(context);
-			scmdbuf = "";
 			// Each one-element array receives the column of the current row from getResults, in
 			// the order given to the data store provider.
 			P003S2_A638CGTSCRCodOpc = new string[] {""} ;
@@ -178,7 +177,6 @@ using System.Data;
 			context.Gx_err = 0;
 		}
 
-		string scmdbuf ;
 		private int AV16GXV1 ;
 		private long AV8CGTSCRCodSer ;
 		private long A637CGTSCRCodSer ;
