@@ -54,9 +54,7 @@ using System.Data;
 		public string executeUdp(  long aP0_CGTSCRCodSer ,
 					  string aP1_CGTSCRCodOpc )
 		{
-         	// The out argument goes into a field only to satisfy the signature; the value is
-         	// returned from the field that execute sets.
-         	execute(aP0_CGTSCRCodSer, aP1_CGTSCRCodOpc, out aP2_CGTSCRValOpc);
+         	execute(aP0_CGTSCRCodSer, aP1_CGTSCRCodOpc, out _);
          	return AV10CGTSCRValOpc ;
          }
 
@@ -191,7 +189,6 @@ using System.Data;
 		private long[] P003S2_A637CGTSCRCodSer ;
 		private string[] P003S2_A639CGTSCRValOpc ;
 		private bool[] P003S2_n639CGTSCRValOpc ;
-		private String aP2_CGTSCRValOpc ;
 		private IGxDataStore dsPublico ;
 		private IGxDataStore dsDefault ;
 		[ObjectCollection(ItemType=typeof( SdtSDTParmConfiguracionServicio_SDTParmConfiguracionServicioItem ))]
