@@ -109,7 +109,7 @@ using System.Data;
 				{
 					AV10CGTSCRValOpc = StringUtil.Trim( AV12SDTParmConfiguracionServicioItem.gxTpr_Cgtscrvalopc);
 				}
-				AV16GXV1 = (int)(AV16GXV1+1);
+				AV16GXV1 = AV16GXV1+1;
 			}
 			// A session value made only of blanks counts as not found, so the table is still
 			// queried in that case.
