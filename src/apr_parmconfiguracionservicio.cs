@@ -21,8 +21,6 @@ using System.Data;
 		{
 			context = new GxContext( );
 				DataStoreUtil.LoadDataStores( context);
-		dsPublico = this.context.GetDataStore("Publico");
-		dsDefault = this.context.GetDataStore("Default");
 			IsMain =  true ;
 			this.context.SetDefaultTheme("SiaGx");
 		}
@@ -31,8 +29,6 @@ using System.Data;
 		{
 			this.context = context;
 			IsMain = false;
-			dsPublico = context.GetDataStore("Publico");
-			dsDefault = context.GetDataStore("Default");
 		}
 
 		public void release( )
@@ -189,8 +185,6 @@ using System.Data;
 		private long[] P003S2_A637CGTSCRCodSer ;
 		private string[] P003S2_A639CGTSCRValOpc ;
 		private bool[] P003S2_n639CGTSCRValOpc ;
-		private IGxDataStore dsPublico ;
-		private IGxDataStore dsDefault ;
 		[ObjectCollection(ItemType=typeof( SdtSDTParmConfiguracionServicio_SDTParmConfiguracionServicioItem ))]
 		private IGxCollection AV11SDTParmConfiguracionServicio ;
 		private SdtSDTParmConfiguracionServicio_SDTParmConfiguracionServicioItem AV12SDTParmConfiguracionServicioItem ;
