@@ -118,10 +118,7 @@ using System.Data;
 				// expected.
 				while ( (pr_default.getStatus(0) != 101) )
 				{
-					A638CGTSCRCodOpc = P003S2_A638CGTSCRCodOpc[0];
-					A637CGTSCRCodSer = P003S2_A637CGTSCRCodSer[0];
 					A639CGTSCRValOpc = P003S2_A639CGTSCRValOpc[0];
-					n639CGTSCRValOpc = P003S2_n639CGTSCRValOpc[0];
 					// The table value is returned untrimmed, unlike the session value, and a
 					// database null leaves the value the data layer put into the buffer.
 					AV10CGTSCRValOpc = A639CGTSCRValOpc;
@@ -159,7 +156,6 @@ using System.Data;
 			P003S2_A637CGTSCRCodSer = new long[1] ;
 			P003S2_A639CGTSCRValOpc = new string[] {""} ;
 			P003S2_n639CGTSCRValOpc = new bool[] {false} ;
-			A638CGTSCRCodOpc = "";
 			A639CGTSCRValOpc = "";
 			pr_default = new DataStoreProvider(context, new apr_parmconfiguracionservicio__default(),
 				new Object[][] {
@@ -173,11 +169,8 @@ using System.Data;
 
 		private int AV16GXV1 ;
 		private long AV8CGTSCRCodSer ;
-		private long A637CGTSCRCodSer ;
-		private bool n639CGTSCRValOpc ;
 		private string AV9CGTSCRCodOpc ;
 		private string AV10CGTSCRValOpc ;
-		private string A638CGTSCRCodOpc ;
 		private string A639CGTSCRValOpc ;
 		private IGxSession AV13Websession ;
 		private IDataStoreProvider pr_default ;
